@@ -1,0 +1,366 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// One ball in the hex grid. ROW and COLL index ManagerController.Instance.Balls, and IsOddRow
+/// marks a row shifted right by half a ball width.
+/// </summary>
+public class BallScript : MonoBehaviour
+{
+	public int ID;
+	public int ROW;
+	public int COLL;
+	public bool IsOddRow;
+	public int NumCollision;
+	public GameObject Normal;
+
+	/// <summary>
+	/// While IsBua is set, tapping any ball except _firstBall or _secondBall removes it. Its grid
+	/// cell is cleared before Recycle so the checks that follow don't find the pooled object.
+	/// </summary>
+	private void OnMouseUp()
+	{
+		if (ManagerController.Instance.IsBua && base.gameObject != ManagerController.Instance._firstBall.gameObject && base.gameObject != ManagerController.Instance._secondBall.gameObject)
+		{
+			ManagerController.Instance.Balls [ROW, COLL] = null;
+			ManagerController.Instance.BuaEffect (base.transform.position - new Vector3 (0.3f, 0.4f, 0f));
+			ManagerBallBonus.Ins.EnabledBua ();
+			base.gameObject.Recycle ();
+			ManagerController.Instance.IsBua = false;
+			ManagerController.Instance.CheckBallEatBonus ();
+			print ("Hieu ung xoa bóng bonus bua");
+			// IsBua2 is cleared 0.3 s later, not at once.
+			Invoke ("SetBallFire", 0.3f);
+		}
+	}
+
+	private void SetBallFire()
+	{
+		ManagerController.Instance.IsBua2 = false;
+	}
+
+	/// <summary>
+	/// ID 6 balls get trigger colliders in SetId, so they are removed on overlap here instead of in
+	/// OnCollisionEnter2D.
+	/// </summary>
+	private void OnTriggerEnter2D(Collider2D other)
+	{
+		BallScript component = other.transform.GetComponent<BallScript> ();
+		if (component != null && component.ID == 6) {
+			ManagerController.Instance.Balls [component.ROW, component.COLL] = null;
+			component.gameObject.Recycle ();
+			ManagerController.Instance.CheckBall4 ();
+		}
+	}
+
+	/// <summary>
+	/// Only the ball held in FlyingBall snaps to the grid; resting balls get the same callbacks and
+	/// ignore them. Contact with "Top" always lands in row 0.
+	/// </summary>
+	private void OnCollisionEnter2D(Collision2D coll)
+	{
+		if (coll.collider.tag == "Top" && ManagerController.Instance.FlyingBall == this) {
+			GetComponent<Rigidbody2D> ().isKinematic = true;
+			ManagerController.Instance.IsMoving = false;
+			SetMatrixPos ();
+			ManagerController.Instance.Balls [ROW, COLL] = this;
+			ManagerController.Instance.FlyingBall = null;
+			ManagerController.Instance.CheckEat (this);
+			ManagerController.Instance.CheckBall4 ();
+		} else if (coll.collider.tag == "Ball" && ManagerController.Instance.FlyingBall == this) {
+			BallScript component = coll.transform.GetComponent<BallScript> ();
+			ManagerController.Instance.FlyingBall = null;
+			GetComponent<Rigidbody2D> ().isKinematic = true;
+			// ID 10 takes the other ball's ID, whichever of the two is the 10.
+			if (ID == 10) {
+				SetBall (component.ID);
+			}
+			if (component.ID == 10) {
+				component.SetBall (ID);
+			}
+			// Angle from the struck ball to this one, normalised to 0..360. Each 60° sector picks
+			// one of six hex neighbours and its Directs offset; for example 45° gives ROW - 1 with
+			// Directs[1].
+			float num = coll.transform.CallAngle (base.transform.position);
+			if (num < 0f) {
+				num += 360f;
+			}
+			if (num >= 30f && num < 90f) {
+				ROW = component.ROW - 1;
+				// The column of the neighbour above or below depends on parity. From an odd row
+				// the 30-90° neighbour is COLL + 1; from an even row it keeps the same COLL.
+				if (component.IsOddRow) {
+					COLL = component.COLL + 1;
+				} else {
+					COLL = component.COLL;
+				}
+				IsOddRow = !component.IsOddRow;
+				// A 0.01 s DOMove makes the snap effectively instant.
+				base.transform.DOMove (ManagerController.Instance.Directs [1] + (Vector2)coll.transform.position, 0.01f, false);
+			}
+			if (num >= 90f && num < 150f) {
+				ROW = component.ROW - 1;
+				if (component.IsOddRow) {
+					COLL = component.COLL;
+				} else {
+					COLL = component.COLL - 1;
+				}
+				IsOddRow = !component.IsOddRow;
+				base.transform.DOMove (ManagerController.Instance.Directs [2] + (Vector2)coll.transform.position, 0.01f, false);
+			} else if (num >= 150f && num < 210f) {
+				// COLL 0 has no left neighbour, so the ball goes to COLL 0 in the row below.
+				if (component.COLL > 0) {
+					ROW = component.ROW;
+					COLL = component.COLL - 1;
+					IsOddRow = component.IsOddRow;
+					base.transform.DOMove (ManagerController.Instance.Directs [3] + (Vector2)coll.transform.position, 0.01f, false);
+				} else {
+					ROW = component.ROW + 1;
+					COLL = 0;
+					IsOddRow = !component.IsOddRow;
+					if (!IsOddRow) {
+						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
+					} else {
+						base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
+					}
+				}
+			} else if (num >= 210f && num < 270f) {
+				if (component.COLL > 0) {
+					ROW = component.ROW + 1;
+					if (component.IsOddRow) {
+						COLL = component.COLL;
+					} else {
+						COLL = component.COLL - 1;
+					}
+					IsOddRow = !component.IsOddRow;
+					base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
+				} else {
+					ROW = component.ROW + 1;
+					if (component.IsOddRow) {
+						COLL = component.COLL;
+					} else {
+						COLL = 0;
+					}
+					IsOddRow = !component.IsOddRow;
+					if (!IsOddRow) {
+						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
+					} else {
+						base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
+					}
+				}
+			} else if (num >= 270f && num < 330f) {
+				// COLL 10 is treated as the right edge. A ball there has no right-hand neighbour,
+				// so it goes to the row below.
+				if (component.COLL < 10) {
+					ROW = component.ROW + 1;
+					if (component.IsOddRow) {
+						COLL = component.COLL + 1;
+					} else {
+						COLL = component.COLL;
+					}
+					IsOddRow = !component.IsOddRow;
+					base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
+				} else {
+					ROW = component.ROW + 1;
+					if (component.IsOddRow) {
+						COLL = 10;
+					} else {
+						COLL = component.COLL;
+					}
+					IsOddRow = !component.IsOddRow;
+					if (!IsOddRow) {
+						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
+					} else {
+						base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
+					}
+				}
+			} else if ((num >= 0f && num < 30f) || (num >= 330f && num < 360f)) {
+				if (component.COLL < 10) {
+					ROW = component.ROW;
+					COLL = component.COLL + 1;
+					IsOddRow = component.IsOddRow;
+					base.transform.DOMove (ManagerController.Instance.Directs [0] + (Vector2)coll.transform.position, 0.01f, false);
+				} else {
+					ROW = component.ROW + 1;
+					COLL = 10;
+					IsOddRow = !component.IsOddRow;
+					if (!IsOddRow) {
+						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
+					} else {
+						base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
+					}
+				}
+			}
+			// CheckBall may move the ball to a free cell when the computed one is taken, so it
+			// must run before the grid write.
+			CheckBall (coll);
+			SetName ();
+			// If the cell is still occupied, the occupant is recycled and replaced, so a cell
+			// never holds two balls.
+			if (ManagerController.Instance.Balls [ROW, COLL] == null) {
+				ManagerController.Instance.Balls [ROW, COLL] = this;
+			} else {
+				ManagerController.Instance.Balls [ROW, COLL].gameObject.Recycle ();
+				ManagerController.Instance.Balls [ROW, COLL] = this;
+			}
+			// Order: grid write, then CheckEat, then the hit count on the struck ball, then
+			// CheckBall4.
+			ManagerController.Instance.CheckEat (this);
+			ManagerController.Instance.IsMoving = false;
+			CheckCollisionBonus (component);
+			ManagerController.Instance.CheckBall4 ();
+		} else if (coll.collider.tag == "JarLap") {
+			Invoke ("JarDeleteBall", 0.2f);
+		}
+	}
+
+	/// <summary>
+	/// When the target cell is taken, this tries left, right, below, below-left and below-right in
+	/// turn, each placed relative to the occupant. If all are taken, the occupant is recycled.
+	/// </summary>
+	private void CheckBall(Collision2D coll)
+	{
+		if (ManagerController.Instance.Balls [ROW, COLL] != null) {
+			print ("Doi lại bóng");
+			if (ManagerController.Instance.Balls [ROW, COLL - 1] == null && COLL - 1 > 0) {
+				base.transform.DOMove (ManagerController.Instance.Directs [2] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
+				COLL = COLL - 1;
+			} else if (ManagerController.Instance.Balls [ROW, COLL + 1] == null && COLL + 1 < 10) {
+				base.transform.DOMove (ManagerController.Instance.Directs [0] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
+				COLL = COLL + 1;
+			} else if (ManagerController.Instance.Balls [ROW + 1, COLL] == null) {
+				base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
+				ROW = ROW + 1;
+			} else if (ManagerController.Instance.Balls [ROW + 1, COLL - 1] == null && COLL - 1 > 0) {
+				base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
+				ROW = ROW + 1;
+				COLL = COLL - 1;
+			} else if (ManagerController.Instance.Balls [ROW + 1, COLL + 1] == null && COLL + 1 > 0) {
+				base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
+				ROW = ROW + 1;
+				COLL = COLL + 1;
+			} else {
+				ManagerController.Instance.Balls [ROW, COLL].gameObject.Recycle ();
+			}
+		}
+	}
+
+	public void JarDeleteBall()
+	{
+		base.gameObject.Recycle ();
+	}
+
+	/// <summary>
+	/// Adds 50 points and spawns the Normal effect at this position before recycling.
+	/// </summary>
+	public void DeleteBall2()
+	{
+		if ((bool)ManagerController.Instance) {
+			ManagerController.Instance.ScoreGame += 50;
+			GameObject gameObject = Normal.Spawn ();
+			gameObject.transform.position = base.transform.position;
+			base.gameObject.Recycle ();
+		}
+	}
+
+	public void DeleteBall()
+	{
+		((Animator)base.GetComponent<Animator> ()).enabled = false;
+		base.gameObject.Recycle ();
+	}
+
+	/// <summary>
+	/// Used only on a "Top" hit: row 0, with the column taken from x. For example, with NumColl 11
+	/// and BallWidth 0.6, x = 0 gives (0 + 3.3) / 0.6 = 5.5, so COLL 5 on an even row.
+	/// </summary>
+	private void SetMatrixPos()
+	{
+		ROW = 0;
+		if (!ManagerController.Instance.IsOddRow) {
+			COLL = (int)((base.transform.position.x + (float)ManagerController.NumColl * ManagerController.Instance.BallWidth / 2f) / ManagerController.Instance.BallWidth);
+		} else {
+			COLL = (int)((base.transform.position.x + (float)ManagerController.NumColl * ManagerController.Instance.BallWidth / 2f - ManagerController.Instance.BallWidth / 2f) / ManagerController.Instance.BallWidth);
+		}
+		if (ManagerController.Instance.Balls [ROW, COLL] != null) {
+			if (ManagerController.Instance.Balls [ROW, COLL - 1] == null) {
+				COLL = COLL - 1;
+			} else if (ManagerController.Instance.Balls [ROW, COLL + 1] == null) {
+				COLL = COLL + 1;
+			} else {
+				ManagerController.Instance.Balls [ROW, COLL].gameObject.Recycle ();
+			}
+		}
+		// Snaps x to the column centre (half a width further on odd rows) relative to InitPos.
+		// Parity comes from ManagerController.Instance, not from this ball.
+		Vector2 zero = Vector2.zero;
+		if (!ManagerController.Instance.IsOddRow) {
+			zero.x = (float)COLL * ManagerController.Instance.BallWidth;
+		} else {
+			zero.x = (float)COLL * ManagerController.Instance.BallWidth + ManagerController.Instance.BallWidth / 2f;
+		}
+		zero += ManagerController.Instance.InitPos;
+		base.transform.position = zero;
+	}
+
+	/// <summary>
+	/// Physics is reset to a kinematic, gravity-free solid collider on every call, so a reused
+	/// object starts from a known state.
+	/// </summary>
+	public void SetId(int id, int row = 0, int coll = 0)
+	{
+		ROW = row;
+		COLL = coll;
+		ID = id;
+		if ((bool)ManagerController.Instance) {
+			base.GetComponent<SpriteRenderer> ().sprite = ManagerController.Instance.BallImgs [id];
+		}
+		base.gameObject.layer = LayerMask.NameToLayer ("Default");
+		base.gameObject.GetComponent<Rigidbody2D> ().isKinematic = true;
+		base.gameObject.GetComponent<CircleCollider2D> ().isTrigger = false;
+		base.gameObject.GetComponent<Rigidbody2D> ().gravityScale = 0f;
+		SetName ();
+		// ID 6 becomes a trigger. ID 7 needs 3 hits and ID 8 one hit before CheckCollisionBonus
+		// removes it; other IDs keep their old NumCollision.
+		if (id == 6) {
+			base.gameObject.GetComponent<CircleCollider2D> ().isTrigger = true;
+		} else if (id == 7) {
+			NumCollision = 3;
+		} else if (id == 8) {
+			NumCollision = 1;
+		}
+	}
+
+	public void SetName()
+	{
+		base.name = "Ball[" + ROW + "," + COLL + "]= " + ID;
+	}
+
+	/// <summary>
+	/// Changes only ID and sprite; ROW, COLL and the name stay as they are.
+	/// </summary>
+	private void SetBall(int id)
+	{
+		ID = id;
+		if ((bool)ManagerController.Instance) {
+			base.GetComponent<SpriteRenderer> ().sprite = ManagerController.Instance.BallImgs [id];
+		}
+		print ("Hieu ung doi mau bong");
+	}
+
+	/// <summary>
+	/// Takes the ball that was struck. Each hit lowers NumCollision, and below 1 its cell is
+	/// cleared and the ball recycled.
+	/// </summary>
+	private void CheckCollisionBonus(BallScript obj)
+	{
+		if (obj.ID == 7 || obj.ID == 8) {
+			obj.NumCollision--;
+			if (obj.NumCollision < 1) {
+				ManagerController.Instance.Balls [obj.ROW, obj.COLL] = null;
+				ManagerController.Instance.CreateEffectBall (obj.transform);
+				obj.gameObject.Recycle ();
+				ManagerController.Instance.CheckBallEatBonus ();
+			}
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Bg : MonoBehaviour
+{
+	public List<Sprite> LsBg;
+
+	/// <summary>
+	/// The integer upper bound is exclusive, so every index is valid; an empty LsBg throws.
+	/// </summary>
+	private void Start()
+	{
+        int num = UnityEngine.Random.Range(0, LsBg.Count);
+		base.GetComponent<UnityEngine.UI.Image> ().sprite = LsBg [num];
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Normalb2 : MonoBehaviour {
+
+	public void DeleteNormal()
+	{
+		
+		// Recycle is an extension call on the GameObject, not Destroy.
+		gameObject.Recycle();
+	}
+}
