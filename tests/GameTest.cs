@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine and empty PlayerPrefs, and drives play's commands.</summary>
+public abstract class GameTest
+{
+    protected readonly StringWriter Out = new StringWriter();
+
+    protected GameTest()
+    {
+        // No test reaches outside this machine: the game's WWW goes to a closed loopback port.
+        Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        UnityEngine.Random.InitState(1);
+        Console.SetOut(Out);
+        Console.SetError(Out);
+        Scenes.Register();
+    }
+
+    protected void Do(params string[] commands)
+    {
+        foreach (string c in commands) Host.Run(c, Out);
+    }
+
+    protected string Show()
+    {
+        var w = new StringWriter();
+        Host.Run("show", w);
+        return w.ToString();
+    }
+
+    protected static GameObject Named(string name) => Engine.Objects.First(g => g.name == name);
+
+    /// <summary>Opens GamePlay on the level, as Go on the select screen does, and lets the board fall into place.</summary>
+    protected ManagerController Level(int level)
+    {
+        PlayerPrefs.SetInt("LevelGame", level);
+        Engine.Load("GamePlay");
+        Do("wait 2");
+        return ManagerController.Instance;
+    }
+
+    /// <summary>Gives the launcher ball the colour, then taps at (x, y) and waits for it to land.</summary>
+    protected void Shoot(int id, float x, float y)
+    {
+        ManagerController.Instance._firstBall.SetId(id);
+        Do($"tap {x} {y}", "wait 1");
+    }
+
+    protected static int Count(ManagerController mc) => mc.Balls.Cast<BallScript>().Count(b => b != null);
+}
