@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts from a fresh engine and empty PlayerPrefs, and drives play's commands.</summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected readonly StringWriter Out = new StringWriter();
 
@@ -21,6 +21,12 @@ public abstract class GameTest
         Console.SetOut(Out);
         Console.SetError(Out);
         Scenes.Register();
+    }
+
+    /// <summary>An exception the game printed is a fault in every test.</summary>
+    public void Dispose()
+    {
+        Assert.DoesNotContain("Exception", Out.ToString());
     }
 
     protected void Do(params string[] commands)
@@ -54,4 +60,16 @@ public abstract class GameTest
     }
 
     protected static int Count(ManagerController mc) => mc.Balls.Cast<BallScript>().Count(b => b != null);
+
+    /// <summary>Puts a ball of the colour into the grid cell, as Read would.</summary>
+    protected static BallScript Place(int id, int row, int col)
+    {
+        ManagerController mc = ManagerController.Instance;
+        BallScript b = mc.BallPrefab.Spawn(mc.InitPos + new Vector2(col * mc.BallWidth + (row % 2) * mc.BallWidth / 2, -row * mc.BallHeight), Quaternion.identity).GetComponent<BallScript>();
+        b.IsOddRow = row % 2 == 1;
+        b.SetId(id, row, col);
+        b.GetComponent<CircleCollider2D>().enabled = true;
+        mc.Balls[row, col] = b;
+        return b;
+    }
 }
