@@ -59,6 +59,13 @@ public abstract class GameTest : IDisposable
         Do($"tap {x} {y}", "wait 1");
     }
 
+    /// <summary>Taps at (x, y) and runs frames until the shot has landed.</summary>
+    protected void Fire(float x, float y)
+    {
+        Do($"tap {x} {y}");
+        while (ManagerController.Instance.IsMoving) Do("wait 0.02");
+    }
+
     protected static int Count(ManagerController mc) => mc.Balls.Cast<BallScript>().Count(b => b != null);
 
     /// <summary>Puts a ball of the colour into the grid cell, as Read would.</summary>
