@@ -40,6 +40,7 @@ public class API : MonoBehaviour {
         {
             PlayerPrefs.SetString("DateTimeAffer", DateTime.Now.ToString());
             StartCoroutine(SubmitAPI());
+            StartCoroutine(SubmitMarket());
         }
         else
         {
@@ -52,6 +53,7 @@ public class API : MonoBehaviour {
                 print("cap nhap data");
                 PlayerPrefs.SetString("DateTimeAffer", _dateTimeRun.ToString());
                 StartCoroutine(SubmitAPI());
+                StartCoroutine(SubmitMarket());
             }
             else
             {

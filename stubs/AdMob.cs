@@ -11,7 +11,6 @@ public static class AdMobAndroid
     public static string banner;
     public static bool bannerHidden;
     public static string interstitial;
-    public static int shown;
 
     public static void createBanner(string unitId, AdMobAndroidAd type, AdMobAdPlacement placement)
     {
@@ -39,6 +38,5 @@ public static class AdMobAndroid
         if (interstitial == null) return;
         Debug.Log("ad: interstitial " + interstitial + " shown");
         interstitial = null;
-        shown++;
     }
 }

@@ -6,7 +6,6 @@ public class QcChartBoots : MonoBehaviour
 {
     public static QcChartBoots Ins;
     public bool cached;
-    public int shown;
 
     void Awake()
     {
@@ -23,6 +22,5 @@ public class QcChartBoots : MonoBehaviour
         if (!cached) return;
         Debug.Log("ad: chartboost interstitial " + PlayerPrefs.GetString("chartboost_app_id") + " shown");
         cached = false;
-        shown++;
     }
 }

@@ -107,6 +107,7 @@ public class GamePlayTests : GameTest
         string screen = Show();
         Assert.Contains("WinScore: " + mc.ScoreGame, screen);
         Assert.Contains("WinLevel: 1", screen);
+        Assert.Contains("ad: interstitial", Out.ToString());
         Assert.Contains("image WinStar3 [StarOn]", screen);
         Assert.Equal(new List<int> { 3, 0, -1, -1, -1, -1 }, LevelControl.GetStar());
         Assert.Equal(mc.ScoreGame, LevelControl.GetListScore()[0]);
@@ -125,6 +126,7 @@ public class GamePlayTests : GameTest
         Assert.Contains("txtScore: 0", screen);
         Assert.Contains("txtLevel: 1", screen);
         Assert.False(mc._isPlaying);
+        Assert.Contains("ad: interstitial", Out.ToString());
         Do("click BtnGameOver_RePlay", "wait 1");
         Assert.NotSame(mc, ManagerController.Instance);
         Assert.Equal(10, ManagerController.Instance.NumberCountFire);

@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(1);
+        AdMobAndroid.banner = AdMobAndroid.interstitial = null;
         Console.SetOut(Out);
         Console.SetError(Out);
         Scenes.Register();

@@ -53,8 +53,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public int plays;
-        public void Play() => plays++;
+        public void Play() { }
     }
 
     public static class AudioListener
