@@ -57,9 +57,9 @@ public class ManagerController : MonoBehaviour
     public bool IsOddRow = false; // là hàng lẻ
     public int SpeedFireBall = 20;                  // speedBall
     /// <summary>
-    /// Indexed by ball ID, so IDs must stay below 12.
+    /// Indexed by ball ID, so IDs 0 to 12 (the 13 ball sprites) all fit.
     /// </summary>
-    public int[] TypeBallCount = new int[12];       // số lượng mỗi type sphere
+    public int[] TypeBallCount = new int[13];       // số lượng mỗi type sphere
     public List<int> LsNumBall;                     // set info
     private int _score = 50;
     public BallScript _firstBall;

@@ -84,6 +84,10 @@ public class SpecialsTests : GameTest
         Do("tap -1.5 -5.2", "wait 0.5");
         Assert.Equal((1, 0), (mc._firstBall.ID, mc._secondBall.ID));
         Assert.Equal(10, mc.NumberCountFire);
+        Do("click BtnLua", "tap -1.5 -5.2", "wait 0.5");
+        Assert.Equal(12, mc._secondBall.ID);
+        Fire(0, 3);
+        Assert.Equal(9, mc.NumberCountFire);
     }
 
     [Fact]
