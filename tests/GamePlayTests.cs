@@ -37,8 +37,7 @@ public class GamePlayTests : GameTest
         Assert.Contains(Enumerable.Range(1, xs.Count - 2), i => xs[i] < -3 && xs[i - 1] > xs[i] && xs[i + 1] > xs[i]);
         Assert.Same(shot, mc.Balls[shot.ROW, shot.COLL]);
         Assert.Equal(9, mc.NumberCountFire);
-        Vector2 cell = mc.InitPos + new Vector2(shot.COLL * mc.BallWidth + (shot.ROW % 2) * mc.BallWidth / 2, -shot.ROW * mc.BallHeight);
-        Assert.True((cell - (Vector2)shot.transform.position).magnitude < 0.05f);
+        Assert.True((Cell(shot.ROW, shot.COLL) - (Vector2)shot.transform.position).magnitude < 0.05f);
         Assert.Contains(mc.Balls.Cast<BallScript>(), b => b != null && b != shot && ((Vector2)(b.transform.position - shot.transform.position)).magnitude < mc.BallWidth + 0.02f);
     }
 

@@ -69,11 +69,18 @@ public abstract class GameTest : IDisposable
 
     protected static int Count(ManagerController mc) => mc.Balls.Cast<BallScript>().Count(b => b != null);
 
+    /// <summary>Where Read puts the cell: odd rows half a ball to the right.</summary>
+    protected static Vector2 Cell(int row, int col)
+    {
+        ManagerController mc = ManagerController.Instance;
+        return mc.InitPos + new Vector2(col * mc.BallWidth + (row % 2) * mc.BallWidth / 2, -row * mc.BallHeight);
+    }
+
     /// <summary>Puts a ball of the colour into the grid cell, as Read would.</summary>
     protected static BallScript Place(int id, int row, int col)
     {
         ManagerController mc = ManagerController.Instance;
-        BallScript b = mc.BallPrefab.Spawn(mc.InitPos + new Vector2(col * mc.BallWidth + (row % 2) * mc.BallWidth / 2, -row * mc.BallHeight), Quaternion.identity).GetComponent<BallScript>();
+        BallScript b = mc.BallPrefab.Spawn(Cell(row, col), Quaternion.identity).GetComponent<BallScript>();
         b.IsOddRow = row % 2 == 1;
         b.SetId(id, row, col);
         b.GetComponent<CircleCollider2D>().enabled = true;
