@@ -4,6 +4,16 @@ using Xunit;
 
 public class SpecialsTests : GameTest
 {
+    /// <summary>Clicks a bonus button, checks it loaded the ID into the next shot, and fires that shot.</summary>
+    BallScript FireBonus(string button, int id, float x, float y)
+    {
+        BallScript shot = ManagerController.Instance._firstBall;
+        Do("click " + button);
+        Assert.Equal(id, shot.ID);
+        Fire(x, y);
+        return shot;
+    }
+
     [Fact]
     public void AShotPassesThroughSixAndEightGoesAtTheFirstHit()
     {
@@ -37,10 +47,7 @@ public class SpecialsTests : GameTest
     public void BoomBurstsTheBallsAroundWhereItLands()
     {
         ManagerController mc = Level(2);
-        Do("click BtnBoom");
-        BallScript shot = mc._firstBall;
-        Assert.Equal(9, shot.ID);
-        Fire(-0.76f, 4.84f);
+        FireBonus("BtnBoom", 9, -0.76f, 4.84f);
         Assert.Equal(33 - 2, Count(mc));
         Assert.Null(mc.Balls[2, 4]);
         Assert.Contains(Engine.Objects, g => g.name == "BrustFile(Clone)");
@@ -53,9 +60,7 @@ public class SpecialsTests : GameTest
     {
         ManagerController mc = Level(1);
         Shoot(2, 2.3f, 5.4f);
-        Do("click BtnSet");
-        Assert.Equal(11, mc._firstBall.ID);
-        Fire(2.3f, 6);
+        FireBonus("BtnSet", 11, 2.3f, 6);
         Assert.Equal(12, Engine.Objects.Count(g => g.name == "ThunderLine(Clone)"));
         Assert.Equal(0, Count(mc));
         Assert.True(mc.isWin);
@@ -67,10 +72,7 @@ public class SpecialsTests : GameTest
     public void LuaClearsTheColumnWhereItLands()
     {
         ManagerController mc = Level(2);
-        Do("click BtnLua");
-        BallScript shot = mc._firstBall;
-        Assert.Equal(12, shot.ID);
-        Fire(-0.76f, 4.84f);
+        BallScript shot = FireBonus("BtnLua", 12, -0.76f, 4.84f);
         for (int row = 0; row < 4; row++) Assert.Null(mc.Balls[row, shot.COLL]);
         Assert.Equal(33 - 3, Count(mc));
     }
