@@ -74,8 +74,8 @@ namespace UnityEngine
         public T GetComponent<T>() => parts.OfType<T>().FirstOrDefault();
         public void SendMessage(string method) => Engine.Send(this, method);
 
-        public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+        public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name);
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Objects.Where(g => g.tag == tag).ToArray();
 
         /// <summary>Host only: takes this object and its children out of the scene, as a prefab asset.</summary>
         public GameObject Prefab()

@@ -72,7 +72,7 @@ namespace UnityEngine
         }
 
         internal static List<Collider2D> Colliders() =>
-            Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.parts.OfType<Collider2D>()).Where(c => c.on).ToList();
+            Engine.Objects.SelectMany(g => g.parts.OfType<Collider2D>()).Where(c => c.on).ToList();
 
         static bool Live(Collider2D c) => c && c.on && c.go.activeInHierarchy;
         static bool Dynamic(Collider2D c) { Rigidbody2D rb = c.attachedRigidbody; return rb != null && !rb.isKinematic; }
@@ -127,7 +127,7 @@ namespace UnityEngine
             List<Collider2D> all = Colliders();
             var touching = new HashSet<(Collider2D, Collider2D)>();
             var inside = new HashSet<(Collider2D, Collider2D)>();
-            foreach (Rigidbody2D rb in Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null && !r.isKinematic).ToList())
+            foreach (Rigidbody2D rb in Engine.Objects.Select(g => g.GetComponent<Rigidbody2D>()).Where(r => r != null && !r.isKinematic).ToList())
             {
                 Collider2D own = rb.GetComponent<Collider2D>();
                 rb.velocity += gravity * (rb.gravityScale * dt);
