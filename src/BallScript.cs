@@ -222,20 +222,20 @@ public class BallScript : MonoBehaviour
 	{
 		if (ManagerController.Instance.Balls [ROW, COLL] != null) {
 			print ("Doi lại bóng");
-			if (ManagerController.Instance.Balls [ROW, COLL - 1] == null && COLL - 1 > 0) {
-				base.transform.DOMove (ManagerController.Instance.Directs [2] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
+			if (COLL - 1 >= 0 && ManagerController.Instance.Balls [ROW, COLL - 1] == null) {
+				base.transform.DOMove (ManagerController.Instance.Directs [3] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
 				COLL = COLL - 1;
-			} else if (ManagerController.Instance.Balls [ROW, COLL + 1] == null && COLL + 1 < 10) {
+			} else if (COLL + 1 < ManagerController.NumColl && ManagerController.Instance.Balls [ROW, COLL + 1] == null) {
 				base.transform.DOMove (ManagerController.Instance.Directs [0] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
 				COLL = COLL + 1;
 			} else if (ManagerController.Instance.Balls [ROW + 1, COLL] == null) {
 				base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
 				ROW = ROW + 1;
-			} else if (ManagerController.Instance.Balls [ROW + 1, COLL - 1] == null && COLL - 1 > 0) {
+			} else if (COLL - 1 >= 0 && ManagerController.Instance.Balls [ROW + 1, COLL - 1] == null) {
 				base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
 				ROW = ROW + 1;
 				COLL = COLL - 1;
-			} else if (ManagerController.Instance.Balls [ROW + 1, COLL + 1] == null && COLL + 1 > 0) {
+			} else if (COLL + 1 < ManagerController.NumColl && ManagerController.Instance.Balls [ROW + 1, COLL + 1] == null) {
 				base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)ManagerController.Instance.Balls [ROW, COLL].transform.position, 0.01f, false);
 				ROW = ROW + 1;
 				COLL = COLL + 1;
@@ -282,9 +282,9 @@ public class BallScript : MonoBehaviour
 			COLL = (int)((base.transform.position.x + (float)ManagerController.NumColl * ManagerController.Instance.BallWidth / 2f - ManagerController.Instance.BallWidth / 2f) / ManagerController.Instance.BallWidth);
 		}
 		if (ManagerController.Instance.Balls [ROW, COLL] != null) {
-			if (ManagerController.Instance.Balls [ROW, COLL - 1] == null) {
+			if (COLL - 1 >= 0 && ManagerController.Instance.Balls [ROW, COLL - 1] == null) {
 				COLL = COLL - 1;
-			} else if (ManagerController.Instance.Balls [ROW, COLL + 1] == null) {
+			} else if (COLL + 1 < ManagerController.NumColl && ManagerController.Instance.Balls [ROW, COLL + 1] == null) {
 				COLL = COLL + 1;
 			} else {
 				ManagerController.Instance.Balls [ROW, COLL].gameObject.Recycle ();

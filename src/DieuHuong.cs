@@ -35,11 +35,11 @@ public class DieuHuong : MonoBehaviour
 			Star1.sprite = starOff;
 			Star2.sprite = starOff;
 			Star3.sprite = starOff;
-		} else if (_star > 0.35f && _star < 0.75f) {
+		} else if (_star >= 0.35f && _star < 0.75f) {
 			Star1.sprite = starOn;
 			Star2.sprite = starOff;
 			Star3.sprite = starOff;
-		} else if (_star > 0.75f && _star < 0.85f) {
+		} else if (_star >= 0.75f && _star < 0.85f) {
 			Star1.sprite = starOn;
 			Star2.sprite = starOn;
 			Star3.sprite = starOff;

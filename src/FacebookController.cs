@@ -120,7 +120,7 @@ public class FacebookController : MonoBehaviour
         {
             foreach (object current in result.ResultList)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(new GameObject());
+                GameObject gameObject = new GameObject();
                 gameObject.transform.parent = GameObject.Find("Grid").transform;
                 gameObject.AddComponent<UnityEngine.UI.Text>().text = current.ToString();
             }

@@ -48,7 +48,8 @@ public class ItemLevel : MonoBehaviour
                 break;
         }
         transform.GetChild(0).gameObject.GetComponent<Text>().text = LevelGame.ToString();
-        // Listeners accumulate: every SetLevel call adds one more.
+        // A reused tile drops the listener of its earlier call, so a click opens the popup once.
+        GetComponent<Button>().onClick.RemoveAllListeners();
         GetComponent<Button>().onClick.AddListener(() => OnClickLevel());
     }
     public void OnClickLevel()

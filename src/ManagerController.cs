@@ -171,8 +171,6 @@ public class ManagerController : MonoBehaviour
         {
             NumberCountFire = 30;
             print(NumberCountFire);
-
-            throw;
         }
         // ScoreLevel starts at 10 per shot and Read adds 10 per placed ball. For example, 30 shots
         // and 60 balls give 300 + 600 = 900.
@@ -215,14 +213,14 @@ public class ManagerController : MonoBehaviour
                 if (ScoreGame > ScoreLevel)
                 {
                     startLevel = 1;
-                    // Star bands: a ratio of 0.5 gives 1 star and 0.8 gives 2; ratios outside the
-                    // two listed bands fall to the else branch and give 3.
+                    // Star bands: a ratio below 0.75 gives 1 star, below 0.85 gives 2, and from 0.85
+                    // up gives 3.
                     float i = (float)ScoreGame / (ScoreLevel * 7);
-                    if (i > 0.35f && i < 0.75f)
+                    if (i < 0.75f)
                     {
                         startLevel = 1;
                     }
-                    else if (i > 0.75f && i < 0.85f)
+                    else if (i < 0.85f)
                     {
                         startLevel = 2;
                     }
@@ -785,16 +783,16 @@ public class ManagerController : MonoBehaviour
         }
 
         // Queued balls whose colour no longer hangs on the board are rerolled, so the player is
-        // never handed a colour that cannot match.
+        // never handed a colour that cannot match. A queued bonus (ID NumTypeBall and up) stays.
         if (_ballsNoDown.Count > 0)
         {
-            if (TypeBallCount[_firstBall.ID] == 0)
+            if (_firstBall.ID < NumTypeBall && TypeBallCount[_firstBall.ID] == 0)
             {
                 _firstBall.ID = GetTypeBall();
                 _firstBall.SetId(_firstBall.ID, 0, 0);
             }
 
-            if (TypeBallCount[_secondBall.ID] == 0)
+            if (_secondBall.ID < NumTypeBall && TypeBallCount[_secondBall.ID] == 0)
             {
                 _secondBall.ID = GetTypeBall();
                 _secondBall.SetId(_secondBall.ID, 0, 0);

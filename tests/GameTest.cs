@@ -67,6 +67,25 @@ public abstract class GameTest : IDisposable
         while (ManagerController.Instance.IsMoving) Do("wait 0.02");
     }
 
+    /// <summary>Sends a ball of colour 5 from the point at the velocity as the flying shot, and runs 0.2 s.</summary>
+    protected BallScript Launch(Vector2 from, Vector2 velocity)
+    {
+        BallScript shot = ManagerController.Instance.BallPrefab.Spawn(from, Quaternion.identity).GetComponent<BallScript>();
+        shot.SetId(5);
+        shot.GetComponent<CircleCollider2D>().enabled = true;
+        shot.GetComponent<Rigidbody2D>().isKinematic = false;
+        shot.GetComponent<Rigidbody2D>().velocity = velocity;
+        ManagerController.Instance.FlyingBall = shot;
+        Do("wait 0.2");
+        return shot;
+    }
+
+    /// <summary>Takes every ball off the board.</summary>
+    protected static void Clear(ManagerController mc)
+    {
+        foreach (BallScript b in mc.Balls.Cast<BallScript>().Where(b => b != null).ToList()) { mc.Balls[b.ROW, b.COLL] = null; b.gameObject.Recycle(); }
+    }
+
     protected static int Count(ManagerController mc) => mc.Balls.Cast<BallScript>().Count(b => b != null);
 
     /// <summary>Where Read puts the cell: odd rows half a ball to the right.</summary>

@@ -90,6 +90,7 @@ public class SpecialsTests : GameTest
         Assert.Equal(12, mc._secondBall.ID);
         Fire(0, 3);
         Assert.Equal(9, mc.NumberCountFire);
+        Assert.Equal(12, mc._firstBall.ID);
     }
 
     [Fact]
@@ -121,13 +122,7 @@ public class SpecialsTests : GameTest
         for (int hit = 1; hit <= 3; hit++)
         {
             Assert.True(seven.gameObject.activeSelf);
-            BallScript shot = mc.BallPrefab.Spawn(seven.transform.position - new Vector3(0, 0.7f), Quaternion.identity).GetComponent<BallScript>();
-            shot.SetId(5);
-            shot.GetComponent<CircleCollider2D>().enabled = true;
-            shot.GetComponent<Rigidbody2D>().isKinematic = false;
-            shot.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 5);
-            mc.FlyingBall = shot;
-            Do("wait 0.2");
+            BallScript shot = Launch(seven.transform.position - new Vector3(0, 0.7f), new Vector2(0, 5));
             mc.Balls[shot.ROW, shot.COLL] = null;
             shot.gameObject.Recycle();
         }

@@ -9,6 +9,7 @@ namespace UnityEngine.Events
     {
         List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
+        public void RemoveAllListeners() => calls.Clear();
         public void Invoke()
         {
             foreach (UnityAction call in calls.ToArray()) Engine.Guard(() => call());
