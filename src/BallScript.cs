@@ -255,7 +255,7 @@ public class BallScript : MonoBehaviour
 	/// </summary>
 	public void DeleteBall2()
 	{
-		if ((bool)ManagerController.Instance) {
+		if (ManagerController.Instance) {
 			ManagerController.Instance.ScoreGame += 50;
 			GameObject gameObject = Normal.Spawn ();
 			gameObject.transform.position = base.transform.position;
@@ -265,7 +265,7 @@ public class BallScript : MonoBehaviour
 
 	public void DeleteBall()
 	{
-		((Animator)base.GetComponent<Animator> ()).enabled = false;
+		base.GetComponent<Animator> ().enabled = false;
 		base.gameObject.Recycle ();
 	}
 
@@ -277,9 +277,9 @@ public class BallScript : MonoBehaviour
 	{
 		ROW = 0;
 		if (!ManagerController.Instance.IsOddRow) {
-			COLL = (int)((base.transform.position.x + (float)ManagerController.NumColl * ManagerController.Instance.BallWidth / 2f) / ManagerController.Instance.BallWidth);
+			COLL = (int)((base.transform.position.x + ManagerController.NumColl * ManagerController.Instance.BallWidth / 2f) / ManagerController.Instance.BallWidth);
 		} else {
-			COLL = (int)((base.transform.position.x + (float)ManagerController.NumColl * ManagerController.Instance.BallWidth / 2f - ManagerController.Instance.BallWidth / 2f) / ManagerController.Instance.BallWidth);
+			COLL = (int)((base.transform.position.x + ManagerController.NumColl * ManagerController.Instance.BallWidth / 2f - ManagerController.Instance.BallWidth / 2f) / ManagerController.Instance.BallWidth);
 		}
 		if (ManagerController.Instance.Balls [ROW, COLL] != null) {
 			if (COLL - 1 >= 0 && ManagerController.Instance.Balls [ROW, COLL - 1] == null) {
@@ -294,9 +294,9 @@ public class BallScript : MonoBehaviour
 		// Parity comes from ManagerController.Instance, not from this ball.
 		Vector2 zero = Vector2.zero;
 		if (!ManagerController.Instance.IsOddRow) {
-			zero.x = (float)COLL * ManagerController.Instance.BallWidth;
+			zero.x = COLL * ManagerController.Instance.BallWidth;
 		} else {
-			zero.x = (float)COLL * ManagerController.Instance.BallWidth + ManagerController.Instance.BallWidth / 2f;
+			zero.x = COLL * ManagerController.Instance.BallWidth + ManagerController.Instance.BallWidth / 2f;
 		}
 		zero += ManagerController.Instance.InitPos;
 		base.transform.position = zero;
@@ -311,7 +311,7 @@ public class BallScript : MonoBehaviour
 		ROW = row;
 		COLL = coll;
 		ID = id;
-		if ((bool)ManagerController.Instance) {
+		if (ManagerController.Instance) {
 			base.GetComponent<SpriteRenderer> ().sprite = ManagerController.Instance.BallImgs [id];
 		}
 		base.gameObject.layer = LayerMask.NameToLayer ("Default");
@@ -341,7 +341,7 @@ public class BallScript : MonoBehaviour
 	private void SetBall(int id)
 	{
 		ID = id;
-		if ((bool)ManagerController.Instance) {
+		if (ManagerController.Instance) {
 			base.GetComponent<SpriteRenderer> ().sprite = ManagerController.Instance.BallImgs [id];
 		}
 		print ("Hieu ung doi mau bong");

@@ -11,6 +11,6 @@ public class ChangeLayer : MonoBehaviour
 
 	private void Start()
 	{
-		((Renderer)base.GetComponent<MeshRenderer> ()).sortingOrder = this._order;
+		base.GetComponent<MeshRenderer> ().sortingOrder = this._order;
 	}
 }

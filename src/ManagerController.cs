@@ -133,7 +133,7 @@ public class ManagerController : MonoBehaviour
 
     public void BuaEffect( Vector3 v)
     {
-        GameObject a = Instantiate(Bua, v, Quaternion.identity) as GameObject;
+        GameObject a = Instantiate(Bua, v, Quaternion.identity);
         Destroy(a, 1);
     }
 
@@ -749,7 +749,7 @@ public class ManagerController : MonoBehaviour
         {
             tsp.x = i * BallWidth;
             tsp.y = -ball.ROW * BallHeight;
-            GameObject a = Instantiate(ThunderLine, tsp + InitPos, Quaternion.identity) as GameObject;
+            GameObject a = Instantiate(ThunderLine, tsp + InitPos, Quaternion.identity);
             Destroy(a, 0.7f);
 
         }
