@@ -170,8 +170,7 @@ public class API : MonoBehaviour {
                 if(adsVersion>adsMaxVersion)
                 {
                     print("thay doi data");
-                    string _tmp=PlayerPrefs.GetString("ads_version", "1");
-                    PlayerPrefs.SetString("ads_MaxVersion", _tmp);
+                    PlayerPrefs.SetString("ads_MaxVersion", PlayerPrefs.GetString("ads_version", "1"));
 					PlayerPrefs.SetString("admob_banner", admob_banner);
 					PlayerPrefs.SetString("admob_popup", admob_popup);
 					PlayerPrefs.SetString("chartboost_app_id", chartboost_app_id);

@@ -257,8 +257,7 @@ public class BallScript : MonoBehaviour
 	{
 		if (ManagerController.Instance) {
 			ManagerController.Instance.ScoreGame += 50;
-			GameObject gameObject = Normal.Spawn ();
-			gameObject.transform.position = base.transform.position;
+			Normal.Spawn ().transform.position = base.transform.position;
 			base.gameObject.Recycle ();
 		}
 	}

@@ -11,7 +11,6 @@ public class Bg : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-        int num = UnityEngine.Random.Range(0, LsBg.Count);
-		base.GetComponent<UnityEngine.UI.Image> ().sprite = LsBg [num];
+		base.GetComponent<UnityEngine.UI.Image> ().sprite = LsBg [UnityEngine.Random.Range(0, LsBg.Count)];
 	}
 }

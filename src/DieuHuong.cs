@@ -29,8 +29,7 @@ public class DieuHuong : MonoBehaviour
 		if (_star > 1f) {
             _star = 1f;
 		}
-        Vector3 localScale = new Vector3(_star, 1f, 1f);
-		base.transform.localScale = localScale;
+		base.transform.localScale = new Vector3(_star, 1f, 1f);
 		if (_star < 0.35f) {
 			Star1.sprite = starOff;
 			Star2.sprite = starOff;

@@ -92,8 +92,7 @@ public class FacebookController : MonoBehaviour
 
 	private void ShareLink()
 	{
-        FacebookDelegate<IShareResult> callback = ShareCallback;
-        FB.ShareLink (new Uri (AndroidAppLink), string.Empty, string.Empty, null, callback);
+        FB.ShareLink (new Uri (AndroidAppLink), string.Empty, string.Empty, null, ShareCallback);
 	}
 
 	private void ShareCallback(IShareResult result)
@@ -127,8 +126,7 @@ public class FacebookController : MonoBehaviour
         }, null);
         FB.Mobile.ShareDialogMode = ShareDialogMode.FEED;
         
-        FacebookDelegate<IAppInviteResult> callback = new FacebookDelegate<IAppInviteResult>(HandleResult);
-        FB.Mobile.AppInvite (new Uri ("https://fb.me/APP_LINK_ID"), null, callback);
+        FB.Mobile.AppInvite (new Uri ("https://fb.me/APP_LINK_ID"), null, HandleResult);
 	}
 
 	private void Callback(IGraphResult result)

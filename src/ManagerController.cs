@@ -1004,8 +1004,7 @@ public class ManagerController : MonoBehaviour
 
         if (t != null)
         {
-            string jsonStr = t.text;
-            JSONNode N = JSON.Parse(jsonStr);
+            JSONNode N = JSON.Parse(t.text);
             // The layout is the data array of the first layer.
             JSONArray data = N["layers"][0]["data"].AsArray;
 
