@@ -45,10 +45,10 @@ public class BallScript : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter2D(Collider2D other)
 	{
-		BallScript component = other.transform.GetComponent<BallScript> ();
-		if (component != null && component.ID == 6) {
-			ManagerController.Instance.Balls [component.ROW, component.COLL] = null;
-			component.gameObject.Recycle ();
+		BallScript hitBall = other.transform.GetComponent<BallScript> ();
+		if (hitBall != null && hitBall.ID == 6) {
+			ManagerController.Instance.Balls [hitBall.ROW, hitBall.COLL] = null;
+			hitBall.gameObject.Recycle ();
 			ManagerController.Instance.CheckBall4 ();
 		}
 	}
@@ -68,122 +68,122 @@ public class BallScript : MonoBehaviour
 			ManagerController.Instance.CheckEat (this);
 			ManagerController.Instance.CheckBall4 ();
 		} else if (coll.collider.tag == "Ball" && ManagerController.Instance.FlyingBall == this) {
-			BallScript component = coll.transform.GetComponent<BallScript> ();
+			BallScript hitBall = coll.transform.GetComponent<BallScript> ();
 			ManagerController.Instance.FlyingBall = null;
 			GetComponent<Rigidbody2D> ().isKinematic = true;
 			// ID 10 takes the other ball's ID, whichever of the two is the 10.
 			if (ID == 10) {
-				SetBall (component.ID);
+				SetBall (hitBall.ID);
 			}
-			if (component.ID == 10) {
-				component.SetBall (ID);
+			if (hitBall.ID == 10) {
+				hitBall.SetBall (ID);
 			}
 			// Angle from the struck ball to this one, normalised to 0..360. Each 60° sector picks
 			// one of six hex neighbours and its Directs offset; for example 45° gives ROW - 1 with
 			// Directs[1].
-			float num = coll.transform.CallAngle (base.transform.position);
-			if (num < 0f) {
-				num += 360f;
+			float angle = coll.transform.CallAngle (base.transform.position);
+			if (angle < 0f) {
+				angle += 360f;
 			}
-			if (num >= 30f && num < 90f) {
-				ROW = component.ROW - 1;
+			if (angle >= 30f && angle < 90f) {
+				ROW = hitBall.ROW - 1;
 				// The column of the neighbour above or below depends on parity. From an odd row
 				// the 30-90° neighbour is COLL + 1; from an even row it keeps the same COLL.
-				if (component.IsOddRow) {
-					COLL = component.COLL + 1;
+				if (hitBall.IsOddRow) {
+					COLL = hitBall.COLL + 1;
 				} else {
-					COLL = component.COLL;
+					COLL = hitBall.COLL;
 				}
-				IsOddRow = !component.IsOddRow;
+				IsOddRow = !hitBall.IsOddRow;
 				// A 0.01 s DOMove makes the snap effectively instant.
 				base.transform.DOMove (ManagerController.Instance.Directs [1] + (Vector2)coll.transform.position, 0.01f, false);
 			}
-			if (num >= 90f && num < 150f) {
-				ROW = component.ROW - 1;
-				if (component.IsOddRow) {
-					COLL = component.COLL;
+			if (angle >= 90f && angle < 150f) {
+				ROW = hitBall.ROW - 1;
+				if (hitBall.IsOddRow) {
+					COLL = hitBall.COLL;
 				} else {
-					COLL = component.COLL - 1;
+					COLL = hitBall.COLL - 1;
 				}
-				IsOddRow = !component.IsOddRow;
+				IsOddRow = !hitBall.IsOddRow;
 				base.transform.DOMove (ManagerController.Instance.Directs [2] + (Vector2)coll.transform.position, 0.01f, false);
-			} else if (num >= 150f && num < 210f) {
+			} else if (angle >= 150f && angle < 210f) {
 				// COLL 0 has no left neighbour, so the ball goes to COLL 0 in the row below.
-				if (component.COLL > 0) {
-					ROW = component.ROW;
-					COLL = component.COLL - 1;
-					IsOddRow = component.IsOddRow;
+				if (hitBall.COLL > 0) {
+					ROW = hitBall.ROW;
+					COLL = hitBall.COLL - 1;
+					IsOddRow = hitBall.IsOddRow;
 					base.transform.DOMove (ManagerController.Instance.Directs [3] + (Vector2)coll.transform.position, 0.01f, false);
 				} else {
-					ROW = component.ROW + 1;
+					ROW = hitBall.ROW + 1;
 					COLL = 0;
-					IsOddRow = !component.IsOddRow;
+					IsOddRow = !hitBall.IsOddRow;
 					if (!IsOddRow) {
 						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
 					} else {
 						base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
 					}
 				}
-			} else if (num >= 210f && num < 270f) {
-				if (component.COLL > 0) {
-					ROW = component.ROW + 1;
-					if (component.IsOddRow) {
-						COLL = component.COLL;
+			} else if (angle >= 210f && angle < 270f) {
+				if (hitBall.COLL > 0) {
+					ROW = hitBall.ROW + 1;
+					if (hitBall.IsOddRow) {
+						COLL = hitBall.COLL;
 					} else {
-						COLL = component.COLL - 1;
+						COLL = hitBall.COLL - 1;
 					}
-					IsOddRow = !component.IsOddRow;
+					IsOddRow = !hitBall.IsOddRow;
 					base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
 				} else {
-					ROW = component.ROW + 1;
-					if (component.IsOddRow) {
-						COLL = component.COLL;
+					ROW = hitBall.ROW + 1;
+					if (hitBall.IsOddRow) {
+						COLL = hitBall.COLL;
 					} else {
 						COLL = 0;
 					}
-					IsOddRow = !component.IsOddRow;
+					IsOddRow = !hitBall.IsOddRow;
 					if (!IsOddRow) {
 						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
 					} else {
 						base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
 					}
 				}
-			} else if (num >= 270f && num < 330f) {
+			} else if (angle >= 270f && angle < 330f) {
 				// COLL 10 is treated as the right edge. A ball there has no right-hand neighbour,
 				// so it goes to the row below.
-				if (component.COLL < 10) {
-					ROW = component.ROW + 1;
-					if (component.IsOddRow) {
-						COLL = component.COLL + 1;
+				if (hitBall.COLL < 10) {
+					ROW = hitBall.ROW + 1;
+					if (hitBall.IsOddRow) {
+						COLL = hitBall.COLL + 1;
 					} else {
-						COLL = component.COLL;
+						COLL = hitBall.COLL;
 					}
-					IsOddRow = !component.IsOddRow;
+					IsOddRow = !hitBall.IsOddRow;
 					base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
 				} else {
-					ROW = component.ROW + 1;
-					if (component.IsOddRow) {
+					ROW = hitBall.ROW + 1;
+					if (hitBall.IsOddRow) {
 						COLL = 10;
 					} else {
-						COLL = component.COLL;
+						COLL = hitBall.COLL;
 					}
-					IsOddRow = !component.IsOddRow;
+					IsOddRow = !hitBall.IsOddRow;
 					if (!IsOddRow) {
 						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
 					} else {
 						base.transform.DOMove (ManagerController.Instance.Directs [5] + (Vector2)coll.transform.position, 0.01f, false);
 					}
 				}
-			} else if ((num >= 0f && num < 30f) || (num >= 330f && num < 360f)) {
-				if (component.COLL < 10) {
-					ROW = component.ROW;
-					COLL = component.COLL + 1;
-					IsOddRow = component.IsOddRow;
+			} else if ((angle >= 0f && angle < 30f) || (angle >= 330f && angle < 360f)) {
+				if (hitBall.COLL < 10) {
+					ROW = hitBall.ROW;
+					COLL = hitBall.COLL + 1;
+					IsOddRow = hitBall.IsOddRow;
 					base.transform.DOMove (ManagerController.Instance.Directs [0] + (Vector2)coll.transform.position, 0.01f, false);
 				} else {
-					ROW = component.ROW + 1;
+					ROW = hitBall.ROW + 1;
 					COLL = 10;
-					IsOddRow = !component.IsOddRow;
+					IsOddRow = !hitBall.IsOddRow;
 					if (!IsOddRow) {
 						base.transform.DOMove (ManagerController.Instance.Directs [4] + (Vector2)coll.transform.position, 0.01f, false);
 					} else {
@@ -207,7 +207,7 @@ public class BallScript : MonoBehaviour
 			// CheckBall4.
 			ManagerController.Instance.CheckEat (this);
 			ManagerController.Instance.IsMoving = false;
-			CheckCollisionBonus (component);
+			CheckCollisionBonus (hitBall);
 			ManagerController.Instance.CheckBall4 ();
 		} else if (coll.collider.tag == "JarLap") {
 			Invoke ("JarDeleteBall", 0.2f);

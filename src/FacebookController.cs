@@ -37,8 +37,8 @@ public class FacebookController : MonoBehaviour
 	private void DeepLinkCallback(IAppLinkResult result)
 	{
 		if (!string.IsNullOrEmpty (result.Url)) {
-			int num = new Uri (result.Url).Query.IndexOf ("request_ids");
-			if (num != -1) {
+			int index = new Uri (result.Url).Query.IndexOf ("request_ids");
+			if (index != -1) {
 			}
 		}
 	}
@@ -119,9 +119,9 @@ public class FacebookController : MonoBehaviour
         {
             foreach (object current in result.ResultList)
             {
-                GameObject gameObject = new GameObject();
-                gameObject.transform.parent = GameObject.Find("Grid").transform;
-                gameObject.AddComponent<UnityEngine.UI.Text>().text = current.ToString();
+                GameObject friend = new GameObject();
+                friend.transform.parent = GameObject.Find("Grid").transform;
+                friend.AddComponent<UnityEngine.UI.Text>().text = current.ToString();
             }
         }, null);
         FB.Mobile.ShareDialogMode = ShareDialogMode.FEED;

@@ -8,10 +8,10 @@ public class ItemLevel : MonoBehaviour
     public int LevelGame;
     int _star;
     /// <summary>
-    /// level is zero-based, so level 4 shows as "Level5". start is the star count 0 to 3; any other
+    /// level is zero-based, so level 4 shows as "Level5". star is the star count 0 to 3; any other
     /// value leaves the stars active with their current sprites.
     /// </summary>
-    public void SetLevel(int level, int start)
+    public void SetLevel(int level, int star)
     {
         LevelGame = level + 1;
         name = "Level" + LevelGame;
@@ -22,8 +22,8 @@ public class ItemLevel : MonoBehaviour
         transform.GetChild(2).gameObject.SetActive(true);
         transform.GetChild(3).gameObject.SetActive(true);
         GetComponent<Image>().sprite = LevelControl.levelControl.LevelOn;
-        _star = start;
-        switch (start)
+        _star = star;
+        switch (star)
         {
             case 0:
                 transform.GetChild(1).gameObject.SetActive(false);

@@ -102,8 +102,8 @@ public class ManagerController : MonoBehaviour
     private int _rowDown = 0;
     private int numBalleat = 0;
     private bool canShoot = true;
-    private Vector3 InitPos2;
-    int startLevel;
+    private Vector3 LaunchPos;
+    int starLevel;
     #endregion
 
     void Awake()
@@ -187,10 +187,10 @@ public class ManagerController : MonoBehaviour
 
 
         // The launcher position, just off DirectObj's centre, where the next shot waits.
-        InitPos2.x = DirectObj.position.x - 0.001f;                   // size DirectObj = size Ball/2
-        InitPos2.y = DirectObj.position.y + DirectObj.GetComponent<SpriteRenderer>().bounds.size.y / 20 - 0.0135f;
-        InitPos2.z = 0;
-        _firstBall = GetBall(InitPos2);       // tạo 1 ball mới
+        LaunchPos.x = DirectObj.position.x - 0.001f;                   // size DirectObj = size Ball/2
+        LaunchPos.y = DirectObj.position.y + DirectObj.GetComponent<SpriteRenderer>().bounds.size.y / 20 - 0.0135f;
+        LaunchPos.z = 0;
+        _firstBall = GetBall(LaunchPos);       // tạo 1 ball mới
         _firstBall.SetId(GetTypeBall(), 0, 0);                // set type cho ball
 
         _secondBall = GetBall(SecondBallPos.position);        // nhưng quả bóng sẽ được bắn
@@ -212,26 +212,26 @@ public class ManagerController : MonoBehaviour
             {
                 if (ScoreGame > ScoreLevel)
                 {
-                    startLevel = 1;
+                    starLevel = 1;
                     // Star bands: a ratio below 0.75 gives 1 star, below 0.85 gives 2, and from 0.85
                     // up gives 3.
-                    float i = (float)ScoreGame / (ScoreLevel * 7);
-                    if (i < 0.75f)
+                    float ratio = (float)ScoreGame / (ScoreLevel * 7);
+                    if (ratio < 0.75f)
                     {
-                        startLevel = 1;
+                        starLevel = 1;
                     }
-                    else if (i < 0.85f)
+                    else if (ratio < 0.85f)
                     {
-                        startLevel = 2;
+                        starLevel = 2;
                     }
-                    else startLevel = 3;
+                    else starLevel = 3;
                 }
 
-                List<int> ls1 = LevelControl.GetStar();
+                List<int> lsStar = LevelControl.GetStar();
                 // The stored star count is only ever raised, never lowered, by a replay.
-                if (ls1[GameLevel - 1] < startLevel) ls1[GameLevel - 1] = startLevel;
-                if (ls1[GameLevel] < 0) ls1[GameLevel] = 0;
-                LevelControl.SetListStar(ls1);
+                if (lsStar[GameLevel - 1] < starLevel) lsStar[GameLevel - 1] = starLevel;
+                if (lsStar[GameLevel] < 0) lsStar[GameLevel] = 0;
+                LevelControl.SetListStar(lsStar);
                 if (NumberCountFire < 1) ShowWin();
             }
         }
@@ -308,7 +308,7 @@ public class ManagerController : MonoBehaviour
                     // The second ball is promoted and slides to the launcher. canShoot stays false
                     // until the tween ends, so no shot can be fired mid-slide.
                     _firstBall = _secondBall;                   // set quả ball 2 thành quả firstball
-                    _firstBall.transform.DOMove(InitPos2, 0.5f).OnComplete(() =>
+                    _firstBall.transform.DOMove(LaunchPos, 0.5f).OnComplete(() =>
                     {
 
                         canShoot = true;
@@ -802,7 +802,7 @@ public class ManagerController : MonoBehaviour
         {
             IsMoveDown = false;
             _isPlaying = false;
-            startLevel = 0;
+            starLevel = 0;
             if (ScoreGame > HightScore)
             {
                 HightScore = ScoreGame;
@@ -827,7 +827,7 @@ public class ManagerController : MonoBehaviour
     {
         for (int i = 0; i < NumberCountFire; i++)
         {
-            BallScript a = GetBall(InitPos2);
+            BallScript a = GetBall(LaunchPos);
             _moveDirect.x = Mathf.Cos((_directAngle.z + 90f) * Mathf.Deg2Rad);
             _moveDirect.y = Mathf.Sin((_directAngle.z + 90f) * Mathf.Deg2Rad);
             _moveDirect *= 12;
@@ -852,7 +852,7 @@ public class ManagerController : MonoBehaviour
     {
 
         if (ManagerSound.Ins != null) ManagerSound.Ins.PlaySoundWin();
-        ManagerTopBar.Ins.ShowWin(startLevel);
+        ManagerTopBar.Ins.ShowWin(starLevel);
 
         // Cleared so that Update does not show the win again.
         isWin = false;
@@ -1030,7 +1030,7 @@ public class ManagerController : MonoBehaviour
 
                         tsp.y = -i * BallHeight;
                         Balls[i, j] = GetBall(tsp + InitPos);            // tạo ball
-                        Balls[i, j].IsOddRow = i % 2 == 0 ? false : true;
+                        Balls[i, j].IsOddRow = i % 2 != 0;
                         Balls[i, j].SetId(dem - 1, i, j);
                         Balls[i, j].GetComponent<CircleCollider2D>().enabled = true;
                         // Per-colour counts feed GetTypeBall, and each ball adds 10 to ScoreLevel.
