@@ -657,7 +657,7 @@ public class ManagerController : MonoBehaviour
 
         if (count < 2)
         {
-            if (ball.COLL + 1 < 11)
+            if (ball.COLL + 1 < NumColl)
             {
                 for (int j = 0; j < NumRow; j++)
                 {
